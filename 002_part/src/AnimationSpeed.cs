@@ -4,6 +4,8 @@ using UnityEngine;
 [Serializable]
 public partial class AnimationSpeed : MonoBehaviour
 {
+    public float NextChange;
+
     public AnimationSpeed()
     {
     }

@@ -4,6 +4,9 @@ using UnityEngine;
 [Serializable]
 public partial class TimedObjectDestructor : MonoBehaviour
 {
+    public float timeOut;
+    public bool detachChildren;
+
     public TimedObjectDestructor()
     {
         timeOut = 1f;

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Starts level 0 from start/Scene.cs through the text host, as the program does, with an empty
+/// PlayerPrefs file of its own; keys set before the start are what GameFile.Load reads.
+/// </summary>
+public class Play
+{
+	public TextHost host;
+
+	public Play(Action save = null, int seed = 1)
+	{
+		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		Environment.SetEnvironmentVariable("PLAYERPREFS_FILE", file);
+		if (save != null) { save(); }
+		UnityEngine.Random.InitState(seed);
+		host = new TextHost(Scene.Build);
+	}
+
+	/// <summary>Starts again on the same save file, as a second launch does.</summary>
+	public void Restart() { host = new TextHost(Scene.Build); }
+
+	public string Do(params string[] commands)
+	{
+		string output = string.Empty;
+		foreach (string command in commands) { output += host.Execute(command); }
+		return output;
+	}
+
+	public static T Main<T>() where T : class { return GameObject.Find("Main Camera").GetComponent<T>(); }
+
+	public static Player Player { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<Player>(); } }
+
+	public static Mineral Mineral { get { return GameObject.FindGameObjectWithTag("Mineral").GetComponent<Mineral>(); } }
+
+	public static Miner[] Miners
+	{
+		get { return Array.ConvertAll(GameObject.FindGameObjectsWithTag("Miner"), m => m.GetComponent<Miner>()); }
+	}
+}
