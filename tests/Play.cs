@@ -38,8 +38,24 @@ public class Play
 
 	public static Mineral Mineral { get { return GameObject.FindGameObjectWithTag("Mineral").GetComponent<Mineral>(); } }
 
+	/// <summary>Saves hired miners by last name (which sets their vitals), at class level 1.</summary>
+	public static void SaveMiners(params string[] lastNames)
+	{
+		PlayerPrefs.SetInt("p_PlayerMinerCount", lastNames.Length);
+		for (int i = 0; i < lastNames.Length; i++)
+		{
+			PlayerPrefs.SetString("m_FName(" + i + ")", "Miner" + i);
+			PlayerPrefs.SetString("m_LName(" + i + ")", lastNames[i]);
+			PlayerPrefs.SetInt("m_MinerLevelDamage(" + i + ")", 1);
+			PlayerPrefs.SetInt("m_MinerLevelSpeed(" + i + ")", 1);
+		}
+	}
+
+	/// <summary>The live miners, in the order they were made.</summary>
 	public static Miner[] Miners
 	{
 		get { return Array.ConvertAll(GameObject.FindGameObjectsWithTag("Miner"), m => m.GetComponent<Miner>()); }
 	}
+
+	public static Miner Named(string lastName) { return Array.Find(Miners, m => m.LName == lastName); }
 }

@@ -1,3 +1,6 @@
+using System;
+using System.Threading;
+using UnityEngine;
 using Xunit;
 
 public class StartTests
@@ -14,5 +17,123 @@ public class StartTests
 			Assert.Contains("Toggle \"\" toggle_" + panel + " off", shown);
 		}
 		Assert.DoesNotContain("banner", shown);
+	}
+
+	[Fact]
+	public void QuittingSavesAndANewStartRestoresIt()
+	{
+		Play play = new Play(() => PlayerPrefs.SetFloat("p_PlayerCurrency", 200f));
+		play.Do("click toggle_Shop", "click toggle_ShopLeadership", "click Buy", "click Miner Shop", "click toggle_ShopHireMiner", "click Buy", "click button_Close");
+		play.Do("click toggle_Options", "click toggle_CheckBox", "wait 3.1");
+		Miner hired = Play.Miners[0];
+		hired.minerLevelDamage = 4;
+		string name = hired.FullName;
+		float money = Play.Player.playerCurrency;
+		play.Do("quit");
+		Assert.True(play.host.stopped);
+
+		play.Restart();
+		play.Do("wait 3");
+		Assert.Equal(money, Play.Player.playerCurrency);
+		Assert.Equal(2, Play.Player.playerLevelLeadership);
+		Assert.True(Play.Main<OptionsUI>().sndMutePickaxe);
+		Assert.True(Play.Main<AchievementController>().listAchievements[0].achieveComplete);
+		Assert.Equal(name, Play.Miners[0].FullName);
+		Assert.Equal(4, Play.Miners[0].minerLevelDamage);
+	}
+
+	[Fact]
+	public void AnHourAwayPaysWhatTheMinersDid()
+	{
+		Play play = new Play(() =>
+		{
+			PlayerPrefs.SetInt("gf_hasRun", 1);
+			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddHours(-1).ToString());
+			PlayerPrefs.SetFloat("gf_SavedDamagePerSecond", 10f);
+			PlayerPrefs.SetFloat("gf_SavedMineralHealth", 1000f);
+			PlayerPrefs.SetFloat("gf_SavedMineralReward", 5f);
+			PlayerPrefs.SetFloat("g_StatWorkforce", 50f);
+		});
+		string shown = play.Do("show");
+		Assert.Contains("Window \"While you were gone...\"", shown);
+		Assert.Matches("You've Done 36,0[01]0 Damage", shown);
+		Assert.Contains("You've Mined 36 Minerals", shown);
+		Assert.Contains("You've Earned $9, $171 Missing", shown);
+		Game game = Play.Main<Game>();
+		Assert.Equal(3, game.daysSinceStart);
+		Assert.Equal(53f, game.statWorkforce);
+		Assert.Equal(36f, game.mineralsMined);
+		Assert.Equal(9, Play.Player.playerCurrency, 3);
+		Assert.DoesNotContain("While you were gone", play.Do("click Close", "show"));
+
+		play.Do("pause");
+		Thread.Sleep(1100);
+		play.Do("resume");
+		Assert.Contains("Window \"While you were gone...\"", play.Do("show"));
+	}
+
+	[Fact]
+	public void StartupSplitsTheTimeAwayIntoDaysAndLeftoverDamage()
+	{
+		Play play = new Play(() =>
+		{
+			PlayerPrefs.SetInt("gf_hasRun", 1);
+			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddSeconds(-3000).ToString());
+			PlayerPrefs.SetFloat("gf_SavedDamagePerSecond", 10f);
+			PlayerPrefs.SetFloat("gf_SavedMineralHealth", 700f);
+			PlayerPrefs.SetFloat("gf_SavedMineralReward", 5f);
+			PlayerPrefs.SetInt("p_PlayerMineral", 5);
+		});
+		play.Do("wait 0.2");
+		Game game = Play.Main<Game>();
+		Assert.Equal(2, game.daysSinceStart);
+		Assert.InRange(game.gameTime, 600f, 601.3f);
+		Assert.Equal(42f, game.mineralsMined);
+		Assert.Equal(10.5, Play.Player.playerCurrency, 3);
+		Assert.InRange(Play.Mineral.curMineralHealth, 2078f - 610f, 2078f - 600f);
+	}
+
+	[Fact]
+	public void ResetWipesTheSaveAndQuitsOnlyWhenConfirmed()
+	{
+		Play play = new Play(() => PlayerPrefs.SetFloat("p_PlayerCurrency", 50f));
+		play.Do("click toggle_Profile", "click Reset", "click Nah, nevermind", "show");
+		Assert.False(play.host.stopped);
+		Assert.Equal(50f, PlayerPrefs.GetFloat("p_PlayerCurrency", -1f));
+
+		play.Do("click Reset", "click Yes, RESET!");
+		Assert.True(play.host.stopped);
+		Assert.Equal(-1f, PlayerPrefs.GetFloat("p_PlayerCurrency", -1f));
+	}
+
+	[Fact]
+	public void BackKeyClosesPanelsThenQuits()
+	{
+		Play play = new Play(() => Play.SaveMiners("Smith"));
+		GeneralUI ui = Play.Main<GeneralUI>();
+		play.Do("wait 3", "click toggle_Shop", "key escape");
+		Assert.False(ui.toggleShop);
+
+		play.Do("click toggle_Miners", "click View", "key escape");
+		Assert.Equal(-1, Play.Main<MinerUI>().selectedMiner);
+		Assert.True(ui.toggleMiners);
+		play.Do("key escape");
+		Assert.False(ui.toggleMiners);
+		Assert.False(play.host.stopped);
+
+		play.Do("key escape");
+		Assert.True(play.host.stopped);
+	}
+
+	[Fact]
+	public void BannerShowsOnlyWhileAMenuPanelIsOpen()
+	{
+		Play play = new Play();
+		foreach (string panel in new[] { "Shop", "Miners", "Blacksmith", "Profile", "Options", "HelpFile" })
+		{
+			Assert.Contains("banner ADB1 shown", play.Do("click toggle_" + panel, "show"));
+			Assert.DoesNotContain("banner", play.Do("key escape", "show"));
+		}
+		Assert.DoesNotContain("banner", play.Do("click toggle_Achievement", "show"));
 	}
 }
