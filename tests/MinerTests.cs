@@ -55,7 +55,7 @@ public class MinerTests
 		Assert.Equal(2, Play.Miners.Length);
 		play.Do("click Fire", "click You're Fired!", "show");
 		Assert.Single(Play.Miners);
-		Assert.Equal(1, Play.Main<Game>().minersFired);
+		Assert.Equal(1, Play.Script<Game>().minersFired);
 		Assert.Equal(1, player.playerMinerCount);
 	}
 
@@ -73,7 +73,7 @@ public class MinerTests
 		play.Do("wait 4", "mine 34");
 		Assert.Matches("(?m)^RockDustParticles\\(Clone\\) tag=RandomEvent", play.Do("scene"));
 		play.Do("wait 4.5");
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		Assert.Equal(0f, game.statMineStability);
 		Assert.Equal(95f, game.statWorkforce);
 		Assert.Equal(0, game.daysSinceAoTJ);
@@ -90,11 +90,11 @@ public class MinerTests
 		play.Do("wait 4", "mine 34");
 		Assert.Matches("(?m)^CollapseParticles\\(Clone\\) tag=RandomEvent", play.Do("scene"));
 		string shown = play.Do("wait 5", "show");
-		Assert.Equal(85f, Play.Main<Game>().statWorkforce);
+		Assert.Equal(85f, Play.Script<Game>().statWorkforce);
 		Assert.Contains("Window \"Death Certificate\"", shown);
 		play.Do("click Accept Death", "show");
-		Assert.Equal(1, Play.Main<Game>().minersDead);
-		Assert.Equal(0, Play.Main<Game>().daysSinceDoTJ);
+		Assert.Equal(1, Play.Script<Game>().minersDead);
+		Assert.Equal(0, Play.Script<Game>().daysSinceDoTJ);
 		Assert.Empty(Play.Miners);
 	}
 
@@ -103,7 +103,7 @@ public class MinerTests
 	{
 		Play play = new Play(() => Play.SaveMiners("Clark", "Smith", "Hernandez"));
 		play.Do("wait 3");
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		Miner[] miners = { Play.Named("Clark"), Play.Named("Smith"), Play.Named("Hernandez") };
 
 		game.EAMLevel = 100;

@@ -13,7 +13,7 @@ public class MiningTests
 		string shown = play.Do("show", "mine 40", "show");
 		Assert.Matches("Box \"\\$5 +DMG", shown);
 		Assert.Contains("Label \"82/100\"", shown);
-		Assert.Equal(1f, Play.Main<Game>().mineralsMined);
+		Assert.Equal(1f, Play.Script<Game>().mineralsMined);
 
 		Play.Player.playerPickDamage = 100;
 		shown = play.Do("click button_Next", "show", "mine 3", "show");
@@ -56,7 +56,7 @@ public class MiningTests
 			Play.SaveMiners("Smith", "Jones");
 			PlayerPrefs.SetInt("m_MinerOnBreak(0)", 1);
 		});
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		play.Do("wait 5");
 		Assert.Equal(1, game.daysSinceStart);
 		Assert.Equal(1, game.daysSinceAoTJ);
@@ -77,9 +77,9 @@ public class MiningTests
 	{
 		Play play = new Play(() => PlayerPrefs.SetFloat("p_PlayerCurrency", 100f));
 		play.Do("wait 0.9");
-		Assert.False(Play.Main<AchievementController>().listAchievements[0].achieveComplete);
+		Assert.False(Play.Script<AchievementController>().listAchievements[0].achieveComplete);
 		Assert.Contains("Label \"Payday!\" notification_Achievement", play.Do("wait 0.1", "show"));
-		Assert.True(Play.Main<AchievementController>().listAchievements[0].achieveComplete);
+		Assert.True(Play.Script<AchievementController>().listAchievements[0].achieveComplete);
 		string panel = play.Do("click toggle_Achievement", "show");
 		Assert.Contains("Box \"Payday!\" box_AchUnlocked", panel);
 		Assert.Contains("Box \"Saving Up!\" box_AchLocked", panel);
@@ -183,14 +183,14 @@ public class MiningTests
 			mineral.prospectMineral();
 		}
 		Assert.Equal(new[] { 1, 1, 1, 1, 2 }, new[] { player.invTeir1Craft, player.invTeir2Craft, player.invTeir3Craft, player.invTeir4Craft, player.invTeir5Craft });
-		Assert.Equal(6f, Play.Main<Game>().mineralsFound);
+		Assert.Equal(6f, Play.Script<Game>().mineralsFound);
 	}
 
 	[Fact]
 	public void EventsWaitForCalmAndNeedStabilityAboveTwenty()
 	{
 		new Play().Do("show");
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		game.statMineStability = 15f;
 		Play.Mineral.TestForEvent();
 		Assert.Equal(15.1f, game.statMineStability);

@@ -33,7 +33,7 @@ public class PanelTests
 		Assert.Contains("Button \"Read\" button disabled", shown);
 		Assert.Contains("Button \"Study\" button disabled", shown);
 
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		game.EAMTimer = DateTime.Now.AddSeconds(-1);
 		game.NCSTTimer = DateTime.Now.AddSeconds(-1);
 		shown = play.Do("show", "show", "show");
@@ -71,21 +71,21 @@ public class PanelTests
 		Play play = new Play(() => Play.SaveMiners("Smith"));
 		Assert.Contains("pickaxeHit x1", play.Do("wait 3", "show", "mine", "show"));
 		play.Do("click toggle_Options", "click toggle_CheckBox", "click toggle_Checkbox 2", "click toggle_Checkbox 3", "click button_Close");
-		Play.Main<Game>().Event_RockDust();
+		Play.Script<Game>().Event_RockDust();
 		Assert.Contains("sounds: none", play.Do("mine", "wait 1.1", "show"));
 		Assert.Matches("(?m)^RockDustParticles\\(Clone\\) .*audio=gasLeak disabled", play.Do("scene"));
 
 		play.Do("click toggle_Options", "click toggle_CheckBox", "click toggle_Checkbox 4", "click toggle_Checkbox 5", "click toggle_Checkbox 6", "click button_Close");
-		Assert.False(Play.Main<AudioListener>().enabled);
+		Assert.False(Play.Script<AudioListener>().enabled);
 		Assert.Contains("sounds: none", play.Do("mine", "show"));
 
 		Play.Player.playerCurrency = 100f;
 		Play.Player.playerLevelProspect = 1000;
 		Play.Mineral.prospectMineral();
 		play.Do("wait 1.1");
-		Assert.True(Play.Main<AchievementController>().listAchievements[0].achieveComplete);
+		Assert.True(Play.Script<AchievementController>().listAchievements[0].achieveComplete);
 		Assert.Null(GameObject.Find("Notification(Clone)"));
-		Assert.Equal(1, Play.Main<GameFile>().totalMF);
+		Assert.Equal(1, Play.Script<GameFile>().totalMF);
 	}
 
 	[Fact]

@@ -32,7 +32,8 @@ public class Play
 		return output;
 	}
 
-	public static T Main<T>() where T : class { return GameObject.Find("Main Camera").GetComponent<T>(); }
+	/// <summary>The script of that type on the main camera.</summary>
+	public static T Script<T>() where T : class { return GameObject.Find("Main Camera").GetComponent<T>(); }
 
 	public static Player Player { get { return GameObject.FindGameObjectWithTag("Player").GetComponent<Player>(); } }
 

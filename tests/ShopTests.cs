@@ -47,7 +47,7 @@ public class ShopTests
 		Assert.Single(Play.Miners);
 		Assert.NotEqual(string.Empty, Play.Miners[0].FName);
 		Assert.Equal(1, player.playerMinerCount);
-		Assert.Equal(1, Play.Main<Game>().minersHired);
+		Assert.Equal(1, Play.Script<Game>().minersHired);
 
 		play.Do("click toggle_ShopDamageSchool", "click Buy", "click toggle_ShopSpeedSchool", "click Buy");
 		Assert.Equal(2, player.minerLevelDamageMax);
@@ -69,16 +69,16 @@ public class ShopTests
 		play.Do("click toggle_Shop", "click toggle_ShopPrestigeTrue");
 		Assert.Contains("Window \"Prestige\"", play.Do("click Buy $1 Sx", "show"));
 		play.Do("click I'll stay here", "show");
-		Assert.Equal(0, Play.Main<Game>().prestigeLevel);
+		Assert.Equal(0, Play.Script<Game>().prestigeLevel);
 		Assert.Equal(1e21f, Play.Player.playerCurrency);
 
 		play.Do("click Buy", "click Prestige!", "show");
-		Assert.Equal(1, Play.Main<Game>().prestigeLevel);
+		Assert.Equal(1, Play.Script<Game>().prestigeLevel);
 		Assert.Equal(0f, Play.Player.playerCurrency);
 		Assert.Equal(1, Play.Player.playerLevelLeadership);
-		Assert.True(Play.Main<OptionsUI>().sndMutePickaxe);
+		Assert.True(Play.Script<OptionsUI>().sndMutePickaxe);
 		play.Do("wait 1.1");
-		Assert.True(Play.Main<AchievementController>().listAchievements[7].achieveComplete);
+		Assert.True(Play.Script<AchievementController>().listAchievements[7].achieveComplete);
 		Assert.Contains("Label \"8\"", play.Do("click button_Next", "show"));
 	}
 
@@ -97,7 +97,7 @@ public class ShopTests
 
 		player.playerMinerCount = 1;
 		Assert.Equal(25f, player.GetMinerCost());
-		Play.Main<Game>().statWorkforce = 90f;
+		Play.Script<Game>().statWorkforce = 90f;
 		Assert.Equal(50f, player.GetMinerCost());
 	}
 }

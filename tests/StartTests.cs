@@ -36,8 +36,8 @@ public class StartTests
 		play.Do("wait 3");
 		Assert.Equal(money, Play.Player.playerCurrency);
 		Assert.Equal(2, Play.Player.playerLevelLeadership);
-		Assert.True(Play.Main<OptionsUI>().sndMutePickaxe);
-		Assert.True(Play.Main<AchievementController>().listAchievements[0].achieveComplete);
+		Assert.True(Play.Script<OptionsUI>().sndMutePickaxe);
+		Assert.True(Play.Script<AchievementController>().listAchievements[0].achieveComplete);
 		Assert.Equal(name, Play.Miners[0].FullName);
 		Assert.Equal(4, Play.Miners[0].minerLevelDamage);
 	}
@@ -59,7 +59,7 @@ public class StartTests
 		Assert.Matches("You've Done 36,0[01]0 Damage", shown);
 		Assert.Contains("You've Mined 36 Minerals", shown);
 		Assert.Contains("You've Earned $9, $171 Missing", shown);
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		Assert.Equal(3, game.daysSinceStart);
 		Assert.Equal(53f, game.statWorkforce);
 		Assert.Equal(36f, game.mineralsMined);
@@ -85,7 +85,7 @@ public class StartTests
 			PlayerPrefs.SetInt("p_PlayerMineral", 5);
 		});
 		play.Do("wait 0.2");
-		Game game = Play.Main<Game>();
+		Game game = Play.Script<Game>();
 		Assert.Equal(2, game.daysSinceStart);
 		Assert.InRange(game.gameTime, 600f, 601.3f);
 		Assert.Equal(42f, game.mineralsMined);
@@ -110,12 +110,12 @@ public class StartTests
 	public void BackKeyClosesPanelsThenQuits()
 	{
 		Play play = new Play(() => Play.SaveMiners("Smith"));
-		GeneralUI ui = Play.Main<GeneralUI>();
+		GeneralUI ui = Play.Script<GeneralUI>();
 		play.Do("wait 3", "click toggle_Shop", "key escape");
 		Assert.False(ui.toggleShop);
 
 		play.Do("click toggle_Miners", "click View", "key escape");
-		Assert.Equal(-1, Play.Main<MinerUI>().selectedMiner);
+		Assert.Equal(-1, Play.Script<MinerUI>().selectedMiner);
 		Assert.True(ui.toggleMiners);
 		play.Do("key escape");
 		Assert.False(ui.toggleMiners);
