@@ -114,7 +114,6 @@ namespace UnityEngine
 		internal override bool Alive { get { return !destroyed && gameObject != null && gameObject.Alive; } }
 
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public AudioSource audio { get { return gameObject.audio; } }
 		public Animation animation { get { return gameObject.animation; } }

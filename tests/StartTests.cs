@@ -48,49 +48,32 @@ public class StartTests
 		Play play = new Play(() =>
 		{
 			PlayerPrefs.SetInt("gf_hasRun", 1);
-			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddHours(-1).ToString());
+			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddSeconds(-3700).ToString());
 			PlayerPrefs.SetFloat("gf_SavedDamagePerSecond", 10f);
-			PlayerPrefs.SetFloat("gf_SavedMineralHealth", 1000f);
+			PlayerPrefs.SetFloat("gf_SavedMineralHealth", 700f);
 			PlayerPrefs.SetFloat("gf_SavedMineralReward", 5f);
 			PlayerPrefs.SetFloat("g_StatWorkforce", 50f);
+			PlayerPrefs.SetInt("p_PlayerLevelLeadership", 3);
+			PlayerPrefs.SetInt("p_PlayerMineral", 5);
 		});
-		string shown = play.Do("show");
+		string shown = play.Do("show", "wait 0.1", "show");
 		Assert.Contains("Window \"While you were gone...\"", shown);
-		Assert.Matches("You've Done 36,0[01]0 Damage", shown);
-		Assert.Contains("You've Mined 36 Minerals", shown);
-		Assert.Contains("You've Earned $9, $171 Missing", shown);
+		Assert.Matches("You've Done 37,0[01]0 Damage", shown);
+		Assert.Contains("You've Mined 52 Minerals", shown);
+		Assert.Contains("You've Earned $18, $242 Missing", shown);
 		Game game = Play.Script<Game>();
 		Assert.Equal(3, game.daysSinceStart);
 		Assert.Equal(53f, game.statWorkforce);
-		Assert.Equal(36f, game.mineralsMined);
-		Assert.Equal(9, Play.Player.playerCurrency, 3);
+		Assert.InRange(game.gameTime, 100f, 101.3f);
+		Assert.Equal(52f, game.mineralsMined);
+		Assert.Equal(18.2, Play.Player.playerCurrency, 3);
+		Assert.InRange(Play.Mineral.curMineralHealth, 2078f - 610f, 2078f - 600f);
 		Assert.DoesNotContain("While you were gone", play.Do("click Close", "show"));
 
 		play.Do("pause");
 		Thread.Sleep(1100);
 		play.Do("resume");
 		Assert.Contains("Window \"While you were gone...\"", play.Do("show"));
-	}
-
-	[Fact]
-	public void StartupSplitsTheTimeAwayIntoDaysAndLeftoverDamage()
-	{
-		Play play = new Play(() =>
-		{
-			PlayerPrefs.SetInt("gf_hasRun", 1);
-			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddSeconds(-3000).ToString());
-			PlayerPrefs.SetFloat("gf_SavedDamagePerSecond", 10f);
-			PlayerPrefs.SetFloat("gf_SavedMineralHealth", 700f);
-			PlayerPrefs.SetFloat("gf_SavedMineralReward", 5f);
-			PlayerPrefs.SetInt("p_PlayerMineral", 5);
-		});
-		play.Do("wait 0.2");
-		Game game = Play.Script<Game>();
-		Assert.Equal(2, game.daysSinceStart);
-		Assert.InRange(game.gameTime, 600f, 601.3f);
-		Assert.Equal(42f, game.mineralsMined);
-		Assert.Equal(10.5, Play.Player.playerCurrency, 3);
-		Assert.InRange(Play.Mineral.curMineralHealth, 2078f - 610f, 2078f - 600f);
 	}
 
 	[Fact]
