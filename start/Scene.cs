@@ -125,7 +125,7 @@ public static class Scene
 
 	static AnimationClip Clip(GameObject obj, string name, float length, bool loop)
 	{
-		Animation animation = obj.animation ?? obj.AddComponent<Animation>();
+		Animation animation = obj.AddComponent<Animation>();
 		AnimationClip clip = new AnimationClip(name) { length = length, loop = loop };
 		animation.AddClip(clip, name);
 		animation.clip = clip;

@@ -18,8 +18,8 @@ namespace UnityEngine
 
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && o.Alive; }
 
-		/// <summary>Takes effect at the end of the frame.</summary>
-		public static void Destroy(Object obj) { Engine.destroyQueue.Add(obj); }
+		/// <summary>Takes effect at the end of the frame; the scripts destroy whole objects only.</summary>
+		public static void Destroy(Object obj) { Engine.destroyQueue.Add((GameObject)obj); }
 
 		public static void DestroyObject(Object obj) { Destroy(obj); }
 

@@ -1,4 +1,4 @@
-using System.Text.RegularExpressions;
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -62,14 +62,17 @@ public class MinerTests
 	[Fact]
 	public void BreakStartsAnEventThatHurtsTheMiners()
 	{
-		Play play = new Play(() =>
+		// Unstable, untrained; NCSTLevel 20 makes every event rock dust, -20 a collapse.
+		Func<int, string, int, Play> unstable = (ncstLevel, lastName, seed) => new Play(() =>
 		{
 			PlayerPrefs.SetFloat("g_StatMineStability", 200f);
 			PlayerPrefs.SetInt("g_DaysSinceAOTJ", 7);
-			PlayerPrefs.SetInt("g_NCSTLevel", 20);
+			PlayerPrefs.SetInt("g_DaysSinceDOTJ", 7);
+			PlayerPrefs.SetInt("g_NCSTLevel", ncstLevel);
 			PlayerPrefs.SetInt("g_EAMLevel", -100);
-			Play.SaveMiners("Smith");
-		});
+			Play.SaveMiners(lastName);
+		}, seed);
+		Play play = unstable(20, "Smith", 1);
 		play.Do("wait 4", "mine 34");
 		Assert.Matches("(?m)^RockDustParticles\\(Clone\\) tag=RandomEvent", play.Do("scene"));
 		play.Do("wait 4.5");
@@ -79,14 +82,7 @@ public class MinerTests
 		Assert.Equal(0, game.daysSinceAoTJ);
 		Assert.Equal(1, Play.Miners[0].debuffID);
 
-		play = new Play(() =>
-		{
-			PlayerPrefs.SetFloat("g_StatMineStability", 200f);
-			PlayerPrefs.SetInt("g_DaysSinceDOTJ", 7);
-			PlayerPrefs.SetInt("g_NCSTLevel", -20);
-			PlayerPrefs.SetInt("g_EAMLevel", -100);
-			Play.SaveMiners("Clark");
-		}, 2);
+		play = unstable(-20, "Clark", 2);
 		play.Do("wait 4", "mine 34");
 		Assert.Matches("(?m)^CollapseParticles\\(Clone\\) tag=RandomEvent", play.Do("scene"));
 		string shown = play.Do("wait 5", "show");
