@@ -57,6 +57,13 @@ public class MinerTests
 		Assert.Single(Play.Miners);
 		Assert.Equal(1, Play.Script<Game>().minersFired);
 		Assert.Equal(1, player.playerMinerCount);
+
+		money = player.playerCurrency;
+		play.Do("click View", "click Fire", "click You're Fired!");
+		player.minerLevelDamageMax = 3;
+		Assert.DoesNotContain("Upgrade All for $", play.Do("show"));
+		play.Do("click Upgrade All");
+		Assert.Equal(money, player.playerCurrency);
 	}
 
 	[Fact]

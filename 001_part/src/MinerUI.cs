@@ -40,11 +40,11 @@ public class MinerUI : MonoBehaviour
 		// The miner list is rebuilt every frame only while the panel is open, so it picks up hires
 		// and removals. It stays stale while the panel is closed.
 		if (classGeneralUI.toggleMiners) {
+			// The list is cleared before refilling, so the Contains check only guards against
+			// the same component being found twice in one scan, and no miner stays once all are gone.
+			listMiners.Clear ();
 			if (GameObject.FindGameObjectWithTag ("Miner")) {
 				Miners = GameObject.FindGameObjectsWithTag ("Miner");
-				// The list is cleared before refilling, so the Contains check only guards against
-				// the same component being found twice in one scan.
-				listMiners.Clear ();
 				for (int i = 0; i < Miners.Length; i++) {
 					if (!listMiners.Contains (Miners [i].GetComponent<Miner> ())) {
 						listMiners.Add (Miners [i].GetComponent<Miner> ());
