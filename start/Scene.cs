@@ -44,11 +44,12 @@ public static class Scene
 
 		GameObject mineralCamera = Engine.Prefab("MineralCamera");
 		Camera cameraUI = mineralCamera.AddComponent<Camera>();
-		foreach (string icon in new[] { "Mineral", "NanoCrystal" })
+		// Each icon shares the material of its rock's prefab, so it shows the rock on screen.
+		foreach (GameObject rock in new[] { mineral, nanocrystalline })
 		{
-			GameObject child = Engine.Prefab(icon);
+			GameObject child = Engine.Prefab(rock == mineral ? "Mineral" : "NanoCrystal");
 			child.transform.parent = mineralCamera.transform;
-			child.AddComponent<Renderer>();
+			child.AddComponent<Renderer>().sharedMaterial = rock.renderer.sharedMaterial;
 			child.AddComponent<RenderMineral>().CameraUI = cameraUI;
 		}
 

@@ -33,6 +33,7 @@ public class MiningTests
 		Assert.Contains("Label \"13\"", shown);
 		Assert.Contains("Button \"\" button_Next disabled", shown);
 		Assert.Contains("Label \"Training Mineral\"", play.Do("click button_Back", "show"));
+		Assert.Matches("(?m)^Mineral tag=.*texture=Caesium$", play.Do("wait 0.2", "click button_Next", "wait 0.1", "scene"));
 
 		play = new Play(() => { PlayerPrefs.SetInt("p_PlayerMineral", 55); PlayerPrefs.SetInt("p_PlayerMaxMineral", 55); });
 		Assert.Contains("Label \"Diamond\"", play.Do("show"));
