@@ -22,6 +22,28 @@ public class PanelTests
 		Assert.Equal(0, Play.Player.invTeir1Craft);
 		Assert.Equal("Training Pick", Play.Player.playerPickName);
 		Assert.Contains("Label \"Sorry boss...It just isn't my day...\" label_Pickaxe", shown);
+		Assert.Contains("Requires 3 Noobarium To Craft  21% Chance of Success", shown);
+
+		// The shown chance is the chance the roll succeeds, from the skill at every forge level.
+		play = new Play(() =>
+		{
+			PlayerPrefs.SetInt("p_PlayerLevelBlacksmith", 10);
+			PlayerPrefs.SetInt("p_PlayerLevelBlacksmithSkill", 85);
+			PlayerPrefs.SetInt("p_InvTeir2Craft", 3);
+		});
+		Assert.Contains("Requires 3 Anthonium To Craft  100% Chance of Success", play.Do("click toggle_Blacksmith", "show"));
+		play.Do("click Craft");
+		Assert.Equal(0, Play.Player.invTeir2Craft);
+		Assert.EndsWith("Anthonium Pickaxe", Play.Player.playerPickName);
+
+		// This seed's quality roll is 0, the lowest: a Standard pick.
+		play = new Play(() =>
+		{
+			PlayerPrefs.SetInt("p_PlayerLevelBlacksmithSkill", 80);
+			PlayerPrefs.SetInt("p_InvTeir1Craft", 3);
+		}, 63);
+		play.Do("click toggle_Blacksmith", "click Craft");
+		Assert.Equal("Standard Noobarium Pickaxe", Play.Player.playerPickName);
 	}
 
 	[Fact]

@@ -99,9 +99,9 @@ public class BlacksmithUI : MonoBehaviour {
 			// If playerLevelBlacksmith is 0 or less, none of this runs and the three fields keep
 			// their last values.
 			currentTeir = "Noobarium";
-			// Example: skill 3 shows 15 + 5 + 1.5, giving "21.5%". The float sum is turned into
-			// text before "%" is added.
-			chanceSuccess = ((15+(5*1)))+(0.5f * classPlayer.playerLevelBlacksmithSkill)+"%";
+			// Example: skill 3 shows 15 + 5 + 3, giving "23%", the chance that the roll in
+			// TryToCraftPickaxe succeeds. The sum is turned into text before "%" is added.
+			chanceSuccess = ((15+(5*1)))+(1 * classPlayer.playerLevelBlacksmithSkill)+"%";
 			// Having at least 3 ore of the current grade enables the Craft button, matching the 3
 			// taken per attempt.
 			if(classPlayer.invTeir1Craft >= 3) { enoughToCraft = true; } else { enoughToCraft = false; }
@@ -110,23 +110,23 @@ public class BlacksmithUI : MonoBehaviour {
 			if(classPlayer.playerLevelBlacksmith >= 10)
 			{
 				currentTeir = "Anthonium";
-				chanceSuccess = ((10+(5*1)))+(0.5f * classPlayer.playerLevelBlacksmithSkill)+"%";
+				chanceSuccess = ((10+(5*1)))+(1 * classPlayer.playerLevelBlacksmithSkill)+"%";
 				if(classPlayer.invTeir2Craft >= 3) { enoughToCraft = true; } else { enoughToCraft = false; }
 				if(classPlayer.playerLevelBlacksmith >= 20)
 				{
 					currentTeir = "Expulsium";
-					chanceSuccess = ((5+(5*1)))+(0.5f * classPlayer.playerLevelBlacksmithSkill)+"%";
+					chanceSuccess = ((5+(5*1)))+(1 * classPlayer.playerLevelBlacksmithSkill)+"%";
 					if(classPlayer.invTeir3Craft >= 3) { enoughToCraft = true; } else { enoughToCraft = false; }
 					if(classPlayer.playerLevelBlacksmith >= 30)
 					{
 						currentTeir = "Royalite";
-						chanceSuccess = ((0+(5*1)))+(0.5f * classPlayer.playerLevelBlacksmithSkill)+"%";
+						chanceSuccess = ((0+(5*1)))+(1 * classPlayer.playerLevelBlacksmithSkill)+"%";
 						if(classPlayer.invTeir4Craft >= 3) { enoughToCraft = true; } else { enoughToCraft = false; }
 						if(classPlayer.playerLevelBlacksmith >= 40)
 						{
 							currentTeir = "Elegarite";
-							// From level 40 the shown chance is half the skill alone.
-							chanceSuccess = (0.5f * classPlayer.playerLevelBlacksmithSkill)+"%";
+							// From level 40 the shown chance is the skill alone.
+							chanceSuccess = (1 * classPlayer.playerLevelBlacksmithSkill)+"%";
 							if(classPlayer.invTeir5Craft >= 3) { enoughToCraft = true; } else { enoughToCraft = false; }
 						}
 					}
@@ -190,9 +190,8 @@ public class BlacksmithUI : MonoBehaviour {
 			
 			if(classPlayer.playerLevelBlacksmith >= 10 && classPlayer.playerLevelBlacksmith < 20)
 			{
-				// Here the threshold grows with playerLevelBlacksmith: level 15 gives 10 + 5 + 15
-				// = 30.
-				if(randomMat < (10+(5*1)+(1 * classPlayer.playerLevelBlacksmith))  && classPlayer.playerPickILevel < 40)
+				// Here the threshold is 10 + 5 + skill: skill 15 gives 30.
+				if(randomMat < (10+(5*1)+(1 * classPlayer.playerLevelBlacksmithSkill))  && classPlayer.playerPickILevel < 40)
 					{
 						CraftPickaxe (2);
 						classPlayer.invTeir2Craft -= 3;
@@ -210,7 +209,7 @@ public class BlacksmithUI : MonoBehaviour {
 			
 			if(classPlayer.playerLevelBlacksmith >= 20 && classPlayer.playerLevelBlacksmith < 30)
 			{
-				if(randomMat < (5+(5*1)+(1 * classPlayer.playerLevelBlacksmith))  && classPlayer.playerPickILevel < 55)
+				if(randomMat < (5+(5*1)+(1 * classPlayer.playerLevelBlacksmithSkill))  && classPlayer.playerPickILevel < 55)
 					{
 						CraftPickaxe (3);
 						classPlayer.invTeir3Craft -= 3;
@@ -228,7 +227,7 @@ public class BlacksmithUI : MonoBehaviour {
 			
 			if(classPlayer.playerLevelBlacksmith >= 30 && classPlayer.playerLevelBlacksmith < 40)
 			{
-				if(randomMat < (0+(5*1)+(1 * classPlayer.playerLevelBlacksmith))  && classPlayer.playerPickILevel < 70)
+				if(randomMat < (0+(5*1)+(1 * classPlayer.playerLevelBlacksmithSkill))  && classPlayer.playerPickILevel < 70)
 					{
 						CraftPickaxe (4);
 						classPlayer.invTeir4Craft -= 3;
@@ -246,9 +245,8 @@ public class BlacksmithUI : MonoBehaviour {
 			
 			if(classPlayer.playerLevelBlacksmith >= 40)
 			{
-				// The threshold is the blacksmith level alone, so level 40 succeeds on rolls 0 to
-				// 39.
-				if(randomMat < (1 * classPlayer.playerLevelBlacksmith)&& classPlayer.playerPickILevel < 265)
+				// The threshold is the skill alone, so skill 40 succeeds on rolls 0 to 39.
+				if(randomMat < (1 * classPlayer.playerLevelBlacksmithSkill)&& classPlayer.playerPickILevel < 265)
 					{
 						CraftPickaxe (5);
 						classPlayer.invTeir5Craft -= 3;
@@ -279,7 +277,7 @@ public class BlacksmithUI : MonoBehaviour {
 		{
 			int TierBreakdownMin = 0;
 			int TierBreakdownMax = 100;
-			// Rolls 1 to 75 give Standard, 76 to 95 give Mastercrafted, and 96 and up give
+			// Rolls 0 to 75 give Standard, 76 to 95 give Mastercrafted, and 96 and up give
 			// Perfectly Pure.
 			int TierBreakdownRoll = Random.Range(TierBreakdownMin, TierBreakdownMax); // Pick a random number according to max min above
 			// Damage and name are captured before the pick is overwritten, so the result can be
@@ -287,7 +285,7 @@ public class BlacksmithUI : MonoBehaviour {
 			float tempDamage = classPlayer.GetDamage();	// temp damage is where we store the number of order to compare next below (!!!!)
 			string tempName = classPlayer.playerPickName;
 			
-			if (TierBreakdownRoll >0 && TierBreakdownRoll <=75){
+			if (TierBreakdownRoll >=0 && TierBreakdownRoll <=75){
 				classPlayer.playerPickName = "Standard Noobarium Pickaxe";
 				classPlayer.playerPickDamage = 5;
 				// Item level rises by 1, 2 or 3 even when the new pick turns out weaker. This
@@ -341,7 +339,7 @@ public class BlacksmithUI : MonoBehaviour {
 			float tempDamage = classPlayer.GetDamage();	// temp damage is where we store the number of order to compare next below (!!!!)
 			string tempName = classPlayer.playerPickName;
 			
-			if (TierBreakdownRoll >0 && TierBreakdownRoll <=75){
+			if (TierBreakdownRoll >=0 && TierBreakdownRoll <=75){
 				classPlayer.playerPickName = "Standard Anthonium Pickaxe";
 				classPlayer.playerPickDamage = 10;
 				classPlayer.playerPickILevel += 1;
@@ -390,7 +388,7 @@ public class BlacksmithUI : MonoBehaviour {
 			float tempDamage = classPlayer.GetDamage();	// temp damage is where we store the number of order to compare next below (!!!!)
 			string tempName = classPlayer.playerPickName;
 			
-			if (TierBreakdownRoll >0 && TierBreakdownRoll <=75){
+			if (TierBreakdownRoll >=0 && TierBreakdownRoll <=75){
 				classPlayer.playerPickName = "Standard Expulsium Pickaxe";
 				classPlayer.playerPickDamage = 15;
 				classPlayer.playerPickILevel += 1;
@@ -439,7 +437,7 @@ public class BlacksmithUI : MonoBehaviour {
 			float tempDamage = classPlayer.GetDamage();	// temp damage is where we store the number of order to compare next below (!!!!)
 			string tempName = classPlayer.playerPickName;
 			
-			if (TierBreakdownRoll >0 && TierBreakdownRoll <=75){
+			if (TierBreakdownRoll >=0 && TierBreakdownRoll <=75){
 				classPlayer.playerPickName = "Standard Royalite Pickaxe";
 				classPlayer.playerPickDamage = 20;
 				classPlayer.playerPickILevel += 1;
@@ -488,7 +486,7 @@ public class BlacksmithUI : MonoBehaviour {
 			float tempDamage = classPlayer.GetDamage();	// temp damage is where we store the number of order to compare next below (!!!!)
 			string tempName = classPlayer.playerPickName;
 			
-			if (TierBreakdownRoll >0 && TierBreakdownRoll <=75){
+			if (TierBreakdownRoll >=0 && TierBreakdownRoll <=75){
 				classPlayer.playerPickName = "Standard Elegarite Pickaxe";
 				classPlayer.playerPickDamage = 25;
 				classPlayer.playerPickILevel += 1;
