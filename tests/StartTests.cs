@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -29,11 +30,19 @@ public class StartTests
 		hired.minerLevelDamage = 4;
 		string name = hired.FullName;
 		float money = Play.Player.playerCurrency;
-		play.Do("quit");
-		Assert.True(play.host.stopped);
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		try
+		{
+			// The phone's region changes between the save and the next start.
+			CultureInfo.CurrentCulture = new CultureInfo("en-US");
+			play.Do("quit");
+			Assert.True(play.host.stopped);
 
-		play.Restart();
-		play.Do("wait 3");
+			CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+			play.Restart();
+			Assert.DoesNotContain("error", play.Do("wait 3"));
+		}
+		finally { CultureInfo.CurrentCulture = culture; }
 		Assert.Equal(money, Play.Player.playerCurrency);
 		Assert.Equal(2, Play.Player.playerLevelLeadership);
 		Assert.True(Play.Script<OptionsUI>().sndMutePickaxe);
@@ -48,7 +57,7 @@ public class StartTests
 		Play play = new Play(() =>
 		{
 			PlayerPrefs.SetInt("gf_hasRun", 1);
-			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddSeconds(-3700).ToString());
+			PlayerPrefs.SetString("gf_timePause", DateTime.Now.AddSeconds(-3700).ToString(CultureInfo.InvariantCulture));
 			PlayerPrefs.SetFloat("gf_SavedDamagePerSecond", 10f);
 			PlayerPrefs.SetFloat("gf_SavedMineralHealth", 700f);
 			PlayerPrefs.SetFloat("gf_SavedMineralReward", 5f);

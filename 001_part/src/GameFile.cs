@@ -131,9 +131,9 @@ public class GameFile : MonoBehaviour {
         PlayerPrefs.SetFloat("gf_SavedMineralReward", classMineral.mineralReward);
         PlayerPrefs.SetInt("gf_hasQuit", System.Convert.ToInt32(hasQuit));
         PlayerPrefs.SetInt("gf_hasPaused", System.Convert.ToInt32(hasPaused));
-        // The time is stored with DateTime.ToString and read back with DateTime.Parse, so both use
-        // the device's current culture format.
-        PlayerPrefs.SetString("gf_timePause", timePause.ToString());
+        // The time is stored with DateTime.ToString and read back with DateTime.Parse, both in the
+        // invariant culture, so a change of the device's language or region does not break loading.
+        PlayerPrefs.SetString("gf_timePause", timePause.ToString(System.Globalization.CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt("gf_HasRated", System.Convert.ToInt32(hasRated));
         PlayerPrefs.SetInt("gf_HasRatedWarning", System.Convert.ToInt32(hasRatedWarning));
         PlayerPrefs.SetFloat("g_GameTime", classGame.gameTime);
@@ -151,8 +151,8 @@ public class GameFile : MonoBehaviour {
         PlayerPrefs.SetInt("g_NCSTLevel", classGame.NCSTLevel);
         PlayerPrefs.SetInt("pUI_EAMTraining", System.Convert.ToInt32(classProfileUI.trainingEAM));
         PlayerPrefs.SetInt("pUI_NCSTTraining", System.Convert.ToInt32(classProfileUI.trainingNCST));
-        PlayerPrefs.SetString("g_EAMTimer", classGame.EAMTimer.ToString());
-        PlayerPrefs.SetString("g_NCSTTimer", classGame.NCSTTimer.ToString());
+        PlayerPrefs.SetString("g_EAMTimer", classGame.EAMTimer.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        PlayerPrefs.SetString("g_NCSTTimer", classGame.NCSTTimer.ToString(System.Globalization.CultureInfo.InvariantCulture));
         PlayerPrefs.SetFloat("g_MineralsMined", classGame.mineralsMined);
         PlayerPrefs.SetFloat("g_MineralsFound", classGame.mineralsFound);
         PlayerPrefs.SetInt("g_PrestigeLevel", classGame.prestigeLevel);
@@ -218,7 +218,7 @@ public class GameFile : MonoBehaviour {
         hasQuit = System.Convert.ToBoolean(PlayerPrefs.GetInt("gf_hasQuit"));
         hasPaused = System.Convert.ToBoolean(PlayerPrefs.GetInt("gf_hasPaused"));
         // With no saved time, "now" is used, so the elapsed time comes out near zero.
-        timePause = System.DateTime.Parse(PlayerPrefs.GetString("gf_timePause", System.DateTime.Now.ToString()));
+        timePause = System.DateTime.Parse(PlayerPrefs.GetString("gf_timePause", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
         hasRated = System.Convert.ToBoolean(PlayerPrefs.GetInt("gf_HasRated"));
         hasRatedWarning = System.Convert.ToBoolean(PlayerPrefs.GetInt("gf_HasRatedWarning"));
         classGame.gameTime = PlayerPrefs.GetFloat("g_GameTime", 0.0f);
@@ -236,8 +236,8 @@ public class GameFile : MonoBehaviour {
         classGame.NCSTLevel = PlayerPrefs.GetInt("g_NCSTLevel", 0);
         classProfileUI.trainingEAM = System.Convert.ToBoolean(PlayerPrefs.GetInt("pUI_EAMTraining"));
         classProfileUI.trainingNCST = System.Convert.ToBoolean(PlayerPrefs.GetInt("pUI_NCSTTraining"));
-        classGame.EAMTimer = System.DateTime.Parse(PlayerPrefs.GetString("g_EAMTimer", System.DateTime.Now.ToString()));
-        classGame.NCSTTimer = System.DateTime.Parse(PlayerPrefs.GetString("g_NCSTTimer", System.DateTime.Now.ToString()));
+        classGame.EAMTimer = System.DateTime.Parse(PlayerPrefs.GetString("g_EAMTimer", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
+        classGame.NCSTTimer = System.DateTime.Parse(PlayerPrefs.GetString("g_NCSTTimer", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
         classGame.mineralsMined = PlayerPrefs.GetFloat("g_MineralsMined", 0.0f);
         classGame.mineralsFound = PlayerPrefs.GetFloat("g_MineralsFound", 0.0f);
         classGame.prestigeLevel = PlayerPrefs.GetInt("g_PrestigeLevel", 0);
