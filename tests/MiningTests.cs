@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -92,7 +93,11 @@ public class MiningTests
 		Play play = new Play(() => PlayerPrefs.SetFloat("p_PlayerCurrency", 100f));
 		play.Do("wait 1.1");
 		Assert.True(InScene(play, "Notification(Clone)"));
-		play.Do("wait 4");
+		play.Do("wait 1.1");
+		// It has slid in whole: 4 pixels from the left edge at its full width.
+		Rect slid = (Rect)typeof(Notification).GetField("notificationRect", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GameObject.Find("Notification(Clone)").GetComponent<Notification>());
+		Assert.Equal(new[] { 4f, 335f }, new[] { slid.x, slid.width });
+		play.Do("wait 2.9");
 		Assert.True(InScene(play, "Notification(Clone)"));
 		play.Do("wait 1.5");
 		Assert.False(InScene(play, "Notification(Clone)"));

@@ -40,13 +40,13 @@ public class Notification : MonoBehaviour {
 		// It slides in at 335 pixels per second, so it reaches the screen in about one second. The
 		// decay coroutine begins the 4-second hold.
 		if(notificationRect.xMin < 0 && !notDecay){
-			notificationRect.xMin += Time.deltaTime*335;
+			notificationRect.x += Time.deltaTime*335;
 			StartCoroutine("NotifcationDecay");
 		} else if(!notDecay){
-			notificationRect.xMin = 4;
+			notificationRect.x = 4;
 		}
 		if(notDecay){
-			notificationRect.xMin -= Time.deltaTime*335;
+			notificationRect.x -= Time.deltaTime*335;
 		}
 		
 		// Once it passes -400 it is fully off screen and gets removed.
