@@ -225,7 +225,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	IEnumerator playSound() {
-		var soundIndex = UnityEngine.Random.Range(0, 0);
+		var soundIndex = UnityEngine.Random.Range(0, hitPickaxe.Length);
 		audio.clip = hitPickaxe[soundIndex];
 		if (classPlayer.GetDamage() <= classMineral.mineralResist) {
 			audio.clip = failPickaxe;

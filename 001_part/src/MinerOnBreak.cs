@@ -72,8 +72,7 @@ public class MinerOnBreak : MonoBehaviour {
 		
 		lastMinerOnBreakCount = i;
 		
-		// Figures switch on in order 1..n; counts above 7 match no branch and leave the figures as
-		// they were.
+		// Figures switch on in order 1..n; counts of 7 and above show all seven.
 		if (i == 0) { //Nobody
 			
 			minerOnBreak1.SetActive(false);
@@ -144,7 +143,7 @@ public class MinerOnBreak : MonoBehaviour {
 			minerOnBreak6.SetActive(true);
 			minerOnBreak7.SetActive(false);
 
-		} else if (i == 7) {
+		} else if (i >= 7) {
 			
 			minerOnBreak1.SetActive(true);
 			minerOnBreak2.SetActive(true);
