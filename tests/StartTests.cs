@@ -43,6 +43,7 @@ public class StartTests
 			Assert.DoesNotContain("error", play.Do("wait 3"));
 		}
 		finally { CultureInfo.CurrentCulture = culture; }
+		Assert.Equal(0, Play.Script<Game>().daysSinceStart);
 		Assert.Equal(money, Play.Player.playerCurrency);
 		Assert.Equal(2, Play.Player.playerLevelLeadership);
 		Assert.True(Play.Script<OptionsUI>().sndMutePickaxe);
