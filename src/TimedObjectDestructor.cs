@@ -1,16 +1,9 @@
-using System;
 using UnityEngine;
 
-[Serializable]
-public partial class TimedObjectDestructor : MonoBehaviour
+public class TimedObjectDestructor : MonoBehaviour
 {
-    public float timeOut;
+    public float timeOut = 1f;
     public bool detachChildren;
-
-    public TimedObjectDestructor()
-    {
-        timeOut = 1f;
-    }
 
     public void Awake()
     {
@@ -21,10 +14,6 @@ public partial class TimedObjectDestructor : MonoBehaviour
     {
         // Detaching first keeps the children in the scene when this object is destroyed.
         if (detachChildren) transform.DetachChildren();
-        UnityEngine.Object.DestroyObject(gameObject);
-    }
-
-    public void Main()
-    {
+        Destroy(gameObject);
     }
 }

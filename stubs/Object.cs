@@ -21,8 +21,6 @@ namespace UnityEngine
 		/// <summary>Takes effect at the end of the frame; the scripts destroy whole objects only.</summary>
 		public static void Destroy(Object obj) { Engine.destroyQueue.Add((GameObject)obj); }
 
-		public static void DestroyObject(Object obj) { Destroy(obj); }
-
 		public static Object Instantiate(Object original) { return Engine.Copy((GameObject)original, null, null); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Engine.Copy((GameObject)original, position, rotation); }
