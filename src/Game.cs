@@ -103,7 +103,7 @@ public class Game : MonoBehaviour {
 			}
 			else {
 				Instantiate(Nanocrystalline, new Vector3(0, 0.4f, 2), Quaternion.Euler(new Vector3(0, 0, 0)));
-				Instantiate(NanoCase, new Vector3(0, 0, Mathf.RoundToInt(2)), Quaternion.Euler(new Vector3(0, 270, 0)));
+				Instantiate(NanoCase, new Vector3(0, 0, 2), Quaternion.Euler(new Vector3(0, 270, 0)));
 			}
 		}
 		else {
@@ -231,7 +231,7 @@ public class Game : MonoBehaviour {
 			audio.clip = failPickaxe;
 		}
 		audio.Play();
-		yield return new UnityEngine.WaitForSeconds(1);
+		yield return new WaitForSeconds(1);
 	}
 	
 	public float GetDamagePerSecond() {
@@ -355,7 +355,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	IEnumerator ClearWarning(){
-		yield return new UnityEngine.WaitForSeconds(2.9f);
+		yield return new WaitForSeconds(2.9f);
 		var cnt = 0;
 		while (cnt < CollapseParticlesWarning_R.Length) {
 			Destroy(CollapseParticlesWarning_R[cnt]);
@@ -364,7 +364,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	IEnumerator MineCollapse (){
-		yield return new UnityEngine.WaitForSeconds(5);
+		yield return new WaitForSeconds(5);
 		Event_MineCollapseEnd();
 	}
 	
@@ -422,12 +422,12 @@ public class Game : MonoBehaviour {
 	}
 	
 	IEnumerator RockDust (){
-		yield return new UnityEngine.WaitForSeconds(4.5f);
+		yield return new WaitForSeconds(4.5f);
 		Event_RockDustEnd();
 	}
 	
 	IEnumerator LoadMineralCamera(){
-		yield return new UnityEngine.WaitForSeconds(0.1f);
+		yield return new WaitForSeconds(0.1f);
 		Instantiate(objMineralCamera, new Vector3(0, 2, 0), Quaternion.Euler(new Vector3(0, 180, 0)));
 	}
 }

@@ -82,7 +82,7 @@ public class GameFile : MonoBehaviour {
         if(hasPopup) {
             // The window is 250 wide and centred. The height of 10 is only a start value, and
             // GUILayout grows it to fit the labels.
-            GUILayout.Window(0, new Rect((float)(Screen.width / 2) - 125, (float)(Screen.height / 2) - 100, 250.0f, 10.0f), RewardWindow, "While you were gone...");
+            GUILayout.Window(0, new Rect(Screen.width / 2 - 125, Screen.height / 2 - 100, 250.0f, 10.0f), RewardWindow, "While you were gone...");
         }
     }
 

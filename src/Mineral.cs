@@ -93,11 +93,11 @@ public class Mineral : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		
-		var objMainCamera = (GameObject) GameObject.Find("Main Camera");
-		var objPlayer = (GameObject) GameObject.FindGameObjectWithTag("Player");
-		var objCursor = (GameObject) GameObject.FindGameObjectWithTag("Cursor");
-		var objMineralBreak = (GameObject) GameObject.Find("objMineralBreak");
-		var objNanocrystallineBreak = (GameObject) GameObject.Find("objNanocrystallineBreak");
+		GameObject objMainCamera = GameObject.Find("Main Camera");
+		GameObject objPlayer = GameObject.FindGameObjectWithTag("Player");
+		GameObject objCursor = GameObject.FindGameObjectWithTag("Cursor");
+		GameObject objMineralBreak = GameObject.Find("objMineralBreak");
+		GameObject objNanocrystallineBreak = GameObject.Find("objNanocrystallineBreak");
 		
 		mineralID = objPlayer.GetComponent<Player>().playerMineral;
 		classGame = objMainCamera.GetComponent<Game>();

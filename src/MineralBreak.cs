@@ -10,7 +10,7 @@ public class MineralBreak : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		
-		var mineral = (GameObject) GameObject.FindGameObjectWithTag("Mineral");
+		GameObject mineral = GameObject.FindGameObjectWithTag("Mineral");
 		
 		if(mineral){
 			mineralRen = mineral.GetComponent<Renderer>();

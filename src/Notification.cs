@@ -21,7 +21,7 @@ public class Notification : MonoBehaviour {
 	
 	void Start () {
 		
-		var objMainCamera = (GameObject) GameObject.Find("Main Camera");
+		GameObject objMainCamera = GameObject.Find("Main Camera");
 		classGeneralUI = objMainCamera.GetComponent<GeneralUI>();	
 		
 		// Type 0 is a material notice and type 1 an achievement. Any other type leaves notStyle as

@@ -33,7 +33,7 @@ public class ProfileUI : MonoBehaviour {
 			GUI.skin = classGeneralUI.skinMain;
 
 			GUI.Box (new Rect(8f, 8f, Screen.width - 16, Screen.height - 16), string.Empty);
-			if (GUI.Button(new Rect(Screen.width - (47), 0f, 47f, 47f), string.Empty, "button_Close")){
+			if (GUI.Button(new Rect(Screen.width - 47, 0f, 47f, 47f), string.Empty, "button_Close")){
 				classGeneralUI.toggleProfile = false;
 			}
 
