@@ -240,8 +240,7 @@ public class Game : MonoBehaviour {
 		// each miner's own GetRealDPS.
 		GameObject theMiner = GameObject.FindGameObjectWithTag("Miner");
 		if (theMiner) {
-			GameObject[] retrieveMiners;
-			retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
+			GameObject[] retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
 			listMiners.Clear();
 			for (int i = 0; i < retrieveMiners.Length; i++) {
 				listMiners.Add(retrieveMiners[i].GetComponent<Miner>());
@@ -260,8 +259,7 @@ public class Game : MonoBehaviour {
 		float nextDPS = 0;
 		GameObject theMiner = GameObject.FindGameObjectWithTag("Miner");
 		if (theMiner) {
-			GameObject[] retrieveMiners;
-			retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
+			GameObject[] retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
 			listMiners.Clear();
 			for (int i = 0; i < retrieveMiners.Length; i++) {
 				listMiners.Add(retrieveMiners[i].GetComponent<Miner>());
@@ -286,8 +284,7 @@ public class Game : MonoBehaviour {
 	void Event_MineCollapseEnd(){
 		animation.Stop();
 		Destroy(CollapseParticles_R);
-		GameObject[] retrieveMiners;
-		retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
+		GameObject[] retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
 		int count = 0;
 		while (count < retrieveMiners.Length)
 		{
@@ -376,8 +373,7 @@ public class Game : MonoBehaviour {
 	
 	void Event_RockDustEnd(){
 		Destroy(RockDustParticles_R);
-		GameObject[] retrieveMiners;
-		retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
+		GameObject[] retrieveMiners = GameObject.FindGameObjectsWithTag("Miner");
 		int count = 0;
 		while (count < retrieveMiners.Length)
 		{

@@ -147,10 +147,7 @@ public class ProfileUI : MonoBehaviour {
                     // maximum of 25 is reached.
                     if (GUILayout.Button("Read", GUILayout.Width(128f), GUILayout.Height(64f))){
                         trainingEAM = true;
-                        DateTime StartTime = DateTime.Now;
-                        TimeSpan duration = GetEAMTimeToLevel();
-                        DateTime EndTime = StartTime + duration;
-                        classGame.EAMTimer = EndTime;
+                        classGame.EAMTimer = DateTime.Now + GetEAMTimeToLevel();
                     }
 					GUI.enabled = true;
 				} GUILayout.EndHorizontal();
@@ -169,10 +166,7 @@ public class ProfileUI : MonoBehaviour {
                     }
                     if (GUILayout.Button("Study", GUILayout.Width(128f), GUILayout.Height(64f))){
                         trainingNCST = true;
-                        DateTime StartTime = DateTime.Now;
-                        TimeSpan duration = GetNCSTTimeToLevel();
-                        DateTime EndTime = StartTime + duration;
-                        classGame.NCSTTimer = EndTime;
+                        classGame.NCSTTimer = DateTime.Now + GetNCSTTimeToLevel();
                     }
 					GUI.enabled = true;
 				} GUILayout.EndHorizontal();

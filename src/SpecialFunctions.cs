@@ -63,11 +63,7 @@ public static class SpecialFunctions {
 	/// </summary>
 	public static float CalculateFixed (float BaseValue, int Level, float Multiplier)
 	{
-		float BalanceValue;
-    
-        BalanceValue = Mathf.Floor(BaseValue * Mathf.Pow(Multiplier, Level));
-        
-        return BalanceValue;
+		return Mathf.Floor(BaseValue * Mathf.Pow(Multiplier, Level));
 	}
 	
 	/// <summary>
@@ -83,8 +79,6 @@ public static class SpecialFunctions {
 			BalanceValue = BalanceValue + BaseValue * Mathf.Pow(Multiplier,x);
 		}
 		
-		BalanceValue = Mathf.Floor(BalanceValue);
-		
-		return BalanceValue;
+		return Mathf.Floor(BalanceValue);
 	}
 }
