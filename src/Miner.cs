@@ -120,15 +120,15 @@ public class Miner : MonoBehaviour {
 
 		// Needs a "Main Camera" carrying Game, MinerUI, OptionsUI and MinerOnBreak, or later calls
 		// will fail.
-		GameObject GO = GameObject.Find("Main Camera");
-		classGame = GO.GetComponent<Game>();
-		classMinerUI = GO.GetComponent<MinerUI>();
-		classOptionsUI = GO.GetComponent<OptionsUI>();
-		classMinerOnBreak = GO.GetComponent<MinerOnBreak>();
+		GameObject objMainCamera = GameObject.Find("Main Camera");
+		classGame = objMainCamera.GetComponent<Game>();
+		classMinerUI = objMainCamera.GetComponent<MinerUI>();
+		classOptionsUI = objMainCamera.GetComponent<OptionsUI>();
+		classMinerOnBreak = objMainCamera.GetComponent<MinerOnBreak>();
 		
-		GameObject GO2 = GameObject.FindGameObjectWithTag("Player");
-		if (GO2) {
-			classPlayer = GO2.GetComponent<Player>();
+		GameObject objPlayer = GameObject.FindGameObjectWithTag("Player");
+		if (objPlayer) {
+			classPlayer = objPlayer.GetComponent<Player>();
 		}
 		
 		// Runs last because it needs classMinerOnBreak to be set.
@@ -187,9 +187,9 @@ public class Miner : MonoBehaviour {
 	void Update() {	
 		// The mineral is looked up each frame; with none in the scene, classMineral keeps its last
 		// value, and damage calls fail if it was never found.
-		GameObject Min = GameObject.FindGameObjectWithTag("Mineral");
-		if (Min) {
-			classMineral = Min.GetComponent<Mineral>();
+		GameObject objMineral = GameObject.FindGameObjectWithTag("Mineral");
+		if (objMineral) {
+			classMineral = objMineral.GetComponent<Mineral>();
 		}
 		
 		animation["Miner"].speed = GetSpeed();
