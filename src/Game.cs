@@ -102,7 +102,7 @@ public class Game : MonoBehaviour {
 				Instantiate(objMineral, new Vector3(0, 0, 2), Quaternion.Euler(new Vector3(0, UnityEngine.Random.Range(0, 360), 0)));
 			}
 			else {
-				Instantiate(Nanocrystalline, new Vector3(0, 0.4f, 2), Quaternion.Euler(new Vector3(0, 0, 0)));
+				Instantiate(Nanocrystalline, new Vector3(0, 0.4f, 2), Quaternion.identity);
 				Instantiate(NanoCase, new Vector3(0, 0, 2), Quaternion.Euler(new Vector3(0, 270, 0)));
 			}
 		}
@@ -367,7 +367,7 @@ public class Game : MonoBehaviour {
 	
 	public void Event_RockDust(){
 		StartCoroutine("RockDust");
-		RockDustParticles_R = Instantiate(RockDustParticles, new Vector3(0, 0.25f, 2), Quaternion.Euler(new Vector3(0, 0, 0))) as GameObject;
+		RockDustParticles_R = Instantiate(RockDustParticles, new Vector3(0, 0.25f, 2), Quaternion.identity) as GameObject;
 		RockDustParticles_R.audio.enabled = !classOptionsUI.sndMuteRandomEvents;
 	}
 	

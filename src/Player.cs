@@ -51,7 +51,7 @@ public class Player : MonoBehaviour {
 			Instantiate(objMineral, new Vector3(0f, 0f, 2f), Quaternion.Euler(new Vector3(0f, Random.Range(0, 360), 0f)));
 		}
 		else {
-			Instantiate(objNanocrystalline, new Vector3(0f, 0.4f, 2f), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+			Instantiate(objNanocrystalline, new Vector3(0f, 0.4f, 2f), Quaternion.identity);
 			Instantiate(objNanoCase, new Vector3(0f, 0f, 2f), Quaternion.Euler(new Vector3(0f, 270f, 0f)));
 		}
     }
